@@ -259,7 +259,7 @@ public class GUIManager : MonoBehaviour {
 		}
 		if(storeAll.bladeStyle == 2){
 			if(storeAll.scoreStatic > 50 || storeAll.scoreZenModeStatic > 50){
-				bonus += (int)(storeAll.scoreZenModeStatic*0.1f);
+				bonus += (int)((storeAll.gameType == 0 ? storeAll.scoreStatic : storeAll.scoreZenModeStatic)*0.1f);
 			}
 		}
 		StartCoroutine(sumScore());

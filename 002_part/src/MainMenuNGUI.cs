@@ -327,7 +327,7 @@ public class MainMenuNGUI : MonoBehaviour {
 		
 		IEnumerator loadingPlay() {
 			yield return new WaitForSeconds(0.3f);
-			Application.LoadLevel("Select_BG");
+			Application.LoadLevel("classicMode");
 		}
 		
 		
