@@ -66,7 +66,7 @@ namespace UnityEngine
     /// <summary>One plain perspective projection looking along +z, shared by the three conversions.</summary>
     public class Camera : Component
     {
-        public float aspect = 1.5f;
+        public float aspect;
 
         public static Camera main
         {
