@@ -103,6 +103,6 @@ public class iTween : MonoBehaviour
             return;
         }
         elapsed = delay;
-        if (kind != Kind.MoveFrom) running = false;
+        running = false;
     }
 }
