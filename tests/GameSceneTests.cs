@@ -76,6 +76,18 @@ public class GameSceneTests : GameTest
     }
 
     [Fact]
+    public void DoubleTimeEndsWhenTheRoundIsLeft()
+    {
+        Save("blade", 4);
+        Play("game");
+        Until(() => storeAll.isDoubleTime, 61);
+        Do("click onPauseBtnClick", "click onMenuBtnClick", "wait 0.5");
+        Assert.Equal("menu", Engine.scene);
+        Play("game", "wait 0.1");
+        Assert.False(storeAll.isDoubleTime);
+    }
+
+    [Fact]
     public void EscapePausesAndResumeGoesOn()
     {
         Play("game", "wait 0.1", "key escape");
@@ -127,15 +139,19 @@ public class GameSceneTests : GameTest
         Assert.Equal(bonus.ToString(), Text("bonusScore"));
     }
 
-    [Fact]
-    public void OfflineRoundEndKeepsTheStarsButNoBest()
+    [Theory]
+    [InlineData(0, "top_score")]
+    [InlineData(1, "top_score_zen_mode")]
+    public void OfflineRoundEndKeepsTheStarsAndTheBestOfItsMode(int mode, string best)
     {
         Save("top_score", 10);
+        storeAll.gameType = mode;
         Play("game");
-        Lose();
+        Lose((mode == 0 ? "storeAll.scoreStatic " : "storeAll.scoreZenModeStatic ") + 120);
         Do("wait 3");
         Assert.Equal(12, Saved("total_star"));
-        Assert.Equal(10, Saved("top_score"));
+        Assert.Equal(120, Saved(best));
+        Assert.Equal(mode == 0 ? 120 : 10, Saved("top_score"));
     }
 
     [Fact]

@@ -59,14 +59,16 @@ public class MenuTests : GameTest
         Assert.Equal(-2f, Find("lemon_a").transform.position.x);
     }
 
-    [Fact]
-    public void TheTopScoreIsSentAtStartAndListedByTheServer()
+    [Theory]
+    [InlineData("Kai")]
+    [InlineData("Zoë")]
+    public void TheTopScoreIsSentAtStartAndListedByTheServer(string name)
     {
         StartServer();
-        SaveName();
+        ObscuredPrefs.SetString("username", name);
         Save("top_score", 77);
         Play("menu", "wait 1", "slice lemon_a", "wait 1");
-        Assert.Equal(new[] { "1", "Kai", "77", "_" }, new[] { Text("Rank1"), Text("Name1"), Text("Score1"), Text("Rank2") });
+        Assert.Equal(new[] { "1", name, "77", "_" }, new[] { Text("Rank1"), Text("Name1"), Text("Score1"), Text("Rank2") });
     }
 
     [Fact]
@@ -81,6 +83,7 @@ public class MenuTests : GameTest
         Do("set ListQuality Fantastic", "click onOptionDone");
         Assert.Equal(5, QualitySettings.GetQualityLevel());
         Assert.Equal(2f, Find("apple_a").transform.position.x);
+        Assert.True(Shown("Panel - Main"));
     }
 
     [Fact]

@@ -5,6 +5,9 @@ using Xunit;
 
 public class SelectTests : GameTest
 {
+    // The daily bonus popup holds off the star popup and Escape, so these start after today's bonus.
+    static void BonusSeenToday() { ObscuredPrefs.SetString("lastDayChecked", Convert.ToString(DateTime.Today)); }
+
     [Fact]
     public void StartShowsTheModeTheStarsAndWhatIsEquipped()
     {
@@ -38,7 +41,7 @@ public class SelectTests : GameTest
         Play("classicMode", "wait 1");
         Assert.Equal("starPopupIn", Played("dailyBonusPopup"));
         Assert.True(Shown("todayIcon1"));
-        Do("click onBtnCollect", "wait 2.1");
+        Do("click onBtnCollect", "click onBtnCollect", "wait 2.1");
         Assert.Equal(500, Saved("total_star"));
         Assert.Equal("500", Text("totalStar"));
         Assert.Equal("starPopupOut", Played("dailyBonusPopup"));
@@ -61,7 +64,7 @@ public class SelectTests : GameTest
     public void DailyBonusShowsNothingTheSameDay()
     {
         Save("continueDay", 2);
-        ObscuredPrefs.SetString("lastDayChecked", Convert.ToString(DateTime.Today));
+        BonusSeenToday();
         Play("classicMode", "wait 1");
         Assert.Null(Played("dailyBonusPopup"));
         Assert.Equal(2, Saved("continueDay"));
@@ -84,6 +87,7 @@ public class SelectTests : GameTest
     public void BuyingWithTooFewStarsOpensTheStarPopupWhichHoldsOffEscape()
     {
         Save("total_star", 999);
+        BonusSeenToday();
         Play("classicMode", "wait 1", "click onBtnBuyDojo2Click", "wait 0.3");
         Assert.Equal("starPopupIn", Played("starPopup"));
         Assert.Equal(999, Saved("total_star"));
@@ -131,6 +135,7 @@ public class SelectTests : GameTest
     public void DeflectPowerUpUnder80StarsOpensTheStarPopup()
     {
         Save("total_star", 79);
+        BonusSeenToday();
         Play("classicMode", "wait 1", "click onDeflectBombClick", "wait 0.3");
         Assert.Equal("starPopupIn", Played("starPopup"));
         Assert.Equal("0", Text("costValue"));
@@ -167,6 +172,7 @@ public class SelectTests : GameTest
     [Fact]
     public void BackReturnsToTheMenu()
     {
+        BonusSeenToday();
         Play("classicMode", "wait 1", "click onMainMenuClick", "wait 1");
         Assert.Equal("menu", Engine.scene);
         Play("classicMode", "wait 1", "key escape", "wait 1");

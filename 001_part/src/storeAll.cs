@@ -27,6 +27,7 @@ public class storeAll : MonoBehaviour {
 		droped_fruitStatic = 0;
 		islosedStatic = false;
 		ispausedStatic = false;
+		isDoubleTime = false;
 	}
 	
 	public static int timeCountDown = 90;

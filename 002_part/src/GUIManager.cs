@@ -128,7 +128,7 @@ public class GUIManager : MonoBehaviour {
 	}
 	
 	IEnumerator setDoubleTime(){
-		while(!storeAll.islosedStatic && !storeAll.ispausedStatic){
+		while(!storeAll.islosedStatic){
 			yield return new WaitForSeconds(UnityEngine.Random.Range(30,60));
 			storeAll.isDoubleTime = true;
 			if(!storeAll.islosedStatic && !storeAll.ispausedStatic){
@@ -287,7 +287,7 @@ public class GUIManager : MonoBehaviour {
 	IEnumerator sumScore(){
 		canClickPlayOrMenu = false;
 		yield return new WaitForSeconds(1f);
-		int roundStar = (int)((storeAll.scoreStatic + bonus)*0.1f);
+		int roundStar = (int)(((storeAll.gameType == 0 ? storeAll.scoreStatic : storeAll.scoreZenModeStatic) + bonus)*0.1f);
 		bonusStar.GetComponent<UILabel>().text = roundStar.ToString();
 		storeAll.starStatic += roundStar;
 		ObscuredPrefs.SetInt("total_star",storeAll.starStatic);
@@ -315,12 +315,12 @@ public class GUIManager : MonoBehaviour {
 			bestScore.text =top_score_zen_mode.ToString();
 			scoreLabel.GetComponent<UILabel>().text = storeAll.scoreZenModeStatic.ToString();
 		}
-		if(storeAll.scoreStatic > top_score && hasInternet){		
+		if(storeAll.scoreStatic > top_score){		
 			top_score = storeAll.scoreStatic;
 			ObscuredPrefs.SetInt("top_score",top_score);
 			StartCoroutine(senddata());
 		}
-		if(storeAll.scoreZenModeStatic > top_score_zen_mode && hasInternet){
+		if(storeAll.scoreZenModeStatic > top_score_zen_mode){
 			top_score_zen_mode = storeAll.scoreZenModeStatic;
 			ObscuredPrefs.SetInt("top_score_zen_mode",top_score_zen_mode);
 		}
@@ -379,7 +379,7 @@ public class GUIManager : MonoBehaviour {
 	IEnumerator senddata(){
 		byte[] bytesToEncode = System.Text.Encoding.UTF8.GetBytes(ObscuredPrefs.GetString("username","PlayerName"));
     	string encodedText = Convert.ToBase64String (bytesToEncode);
-		string webtext = "http://www.leaderboard.example/leaderboardudid/savedata/fruitcutmini/"+ SystemInfo.deviceUniqueIdentifier +"/"+ encodedText + "/"+storeAll.scoreStatic+"/0/0";
+		string webtext = "http://www.leaderboard.example/leaderboardudid/savedata/fruitcutmini/"+ SystemInfo.deviceUniqueIdentifier +"/"+ Uri.EscapeDataString(encodedText) + "/"+storeAll.scoreStatic+"/0/0";
 		WWW request = new WWW(webtext);
 		yield return request;
 	}

@@ -236,6 +236,7 @@ void hideOb()
         GameObject.Find("Plane3").transform.position = plane_3;
         GameObject.Find("Plane4").transform.position = plane_4;
         GameObject.Find("Plane5").transform.position = plane_5;
+        MenuMain.SetActive(true);
 
         // Clears velocity left over from an earlier slice, so restored fruit starts at rest.
         GameObject.Find("apple_a").GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);

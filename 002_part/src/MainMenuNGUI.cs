@@ -200,7 +200,7 @@ public class MainMenuNGUI : MonoBehaviour {
 			string encodedText = Convert.ToBase64String(bytesToEncode);
 			
 			int top_score = ObscuredPrefs.GetInt ("top_score", 0);
-			string webtext = "http://www.leaderboard.example/leaderboardudid/savedata/fruitcutmini/"+SystemInfo.deviceUniqueIdentifier+"/"+encodedText+"/"+top_score+"/0//0";
+			string webtext = "http://www.leaderboard.example/leaderboardudid/savedata/fruitcutmini/"+SystemInfo.deviceUniqueIdentifier+"/"+Uri.EscapeDataString(encodedText)+"/"+top_score+"/0//0";
 			WWW request  = new WWW(webtext);
 			yield return request;
 		}
@@ -208,6 +208,7 @@ public class MainMenuNGUI : MonoBehaviour {
 		IEnumerator getdata(){
 			WWW test =  new WWW("http://www.leaderboard.example/leaderboardudid/index/fruitcutmini/"+SystemInfo.deviceUniqueIdentifier+"/aaa/-1/3");   
 			yield return  test;   
+			if (test.error != null) yield break;
 			Debug.Log(test.text);
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
@@ -252,6 +253,7 @@ public class MainMenuNGUI : MonoBehaviour {
 		IEnumerator getdataTop(){
 			WWW test =  new WWW("http://www.leaderboard.example/leaderboardudid/index/fruitcutmini/"+SystemInfo.deviceUniqueIdentifier+"/aaa/1/7");       
 			yield return  test;    
+			if (test.error != null) yield break;
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.XmlResolver = null;
 			xmlDoc.LoadXml(test.text);
@@ -404,6 +406,7 @@ public class MainMenuNGUI : MonoBehaviour {
 		    GameObject.Find ("Plane3").transform.position = plane_3;
 		    GameObject.Find ("Plane4").transform.position = plane_4;
 		    GameObject.Find ("Plane5").transform.position = plane_5;
+		    MenuMain.SetActive(true);
 		    GameObject.Find ("apple_a").GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f);
 			GameObject.Find ("lemon_a").GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f);
 			GameObject.Find ("watermelon_a").GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f);

@@ -75,6 +75,7 @@ public class classicSelect : MonoBehaviour
         private int total_star;
         private int top_score_zen_mode;
         private bool isPopup;
+        private bool isPlayClicked;
         /// <summary>
         /// Holds 1 while the deflect-bomb power-up is toggled on for the next run and 0 when it is
         /// off; stars are only taken when play starts.
@@ -184,7 +185,7 @@ public class classicSelect : MonoBehaviour
                 continueDay= ObscuredPrefs.GetInt("continueDay",1);
                 // A first run uses this fixed old default, so the gap is many days and the streak
                 // starts at day 1.
-                lastDayChecked = ObscuredPrefs.GetString("lastDayChecked","01/01/2016 12:00:00 AM");
+                lastDayChecked = ObscuredPrefs.GetString("lastDayChecked",Convert.ToString(new DateTime(2016,1,1)));
                 // Convert.ToDateTime parses with the current culture, so the saved text must
                 // round-trip through Convert.ToString on the same device settings.
                 DateTime oldDate =Convert.ToDateTime(lastDayChecked);
@@ -194,6 +195,7 @@ public class classicSelect : MonoBehaviour
                 // same day shows nothing.
                 if(difference.Days>=1){
                         dailyBonusPopup.GetComponent<Animation>().Play("starPopupIn");
+                        isPopup = true;
                         popUpIn();
                         // Exactly one day keeps the streak going and day 5 wraps to 1; a gap of
                         // two days or more resets it. For example, day 4 then a one-day gap gives
@@ -408,6 +410,8 @@ public class classicSelect : MonoBehaviour
         /// the player can still afford them.
         /// </summary>
         IEnumerator onPlayClick() {
+				if (isPlayClicked) yield break;
+				isPlayClicked = true;
 				effectOut();
                 if(total_star>=deflectBombCost && boughtDeflectCost==1){
                         total_star-=deflectBombCost;
@@ -853,6 +857,7 @@ public class classicSelect : MonoBehaviour
         /// continueDay outside 1 to 5 pays nothing, but the total is still saved.
         /// </summary>
         IEnumerator onBtnCollect(){
+                if (!isPopup) yield break;
                 isPopup = false;
                 AudioSource.PlayClipAtPoint(equipUnlockBougth, transform.position);
                 switch (continueDay)

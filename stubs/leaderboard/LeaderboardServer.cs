@@ -54,7 +54,7 @@ public class LeaderboardServer
             string body = "";
             try
             {
-                lock (games) body = Answer(context.Request.Url.AbsolutePath.Split('/'));
+                lock (games) body = Answer(context.Request.Url.AbsolutePath.Split('/').Select(Uri.UnescapeDataString).ToArray());
             }
             catch (FormatException)
             {
@@ -66,7 +66,7 @@ public class LeaderboardServer
         }
     }
 
-    // /leaderboardudid/savedata/{game}/{device}/{name in base64}/{score}/{level}/...
+    // /leaderboardudid/savedata/{game}/{device}/{name in base64, escaped}/{score}/{level}/...
     // /leaderboardudid/index/{game}/{device}/{any}/{from}/{count}; any other path answers 200.
     string Answer(string[] path)
     {
