@@ -18,7 +18,7 @@ public class Cuttedfruit : MonoBehaviour {
 		killed = true;
 		
 		for (int i = 0; i < prefab.Length; i++) {
-			GameObject go = (GameObject)Instantiate(prefab[i], transform.position, Random.rotation);
+			GameObject go = Instantiate(prefab[i], transform.position, Random.rotation);
 			
 			if (go.GetComponent<Rigidbody>()) {
 				// Vertical speed ranges 0 to 2, so pieces never fly downward.

@@ -135,7 +135,7 @@ public class GUIManager : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(x2FxIn,GameObject.Find("Main Camera").transform.position);
 				x2TextTop.SetActive(true);
 				iTween.PunchScale(x2TextTop, iTween.Hash("x",1.3f,"y",1.3f,"delay",0.2f,"time",1f,"looptype",iTween.LoopType.loop));
-				GameObject eff1 = (GameObject)Instantiate(bonusStarEffect, x2TextTop.transform.position , x2TextTop.transform.rotation);
+				GameObject eff1 = Instantiate(bonusStarEffect, x2TextTop.transform.position , x2TextTop.transform.rotation);
 				Destroy(eff1 , 2);
 				textDouble.GetComponent<UILabel>().text = "double time x 2";
 				textDouble.GetComponent<Animation>().Play("textCenterIn");
@@ -291,15 +291,15 @@ public class GUIManager : MonoBehaviour {
 		bonusStar.GetComponent<UILabel>().text = roundStar.ToString();
 		storeAll.starStatic += roundStar;
 		ObscuredPrefs.SetInt("total_star",storeAll.starStatic);
-		GameObject eff1 = (GameObject)Instantiate(bonusStarEffect, bonusStarIcon.transform.position , bonusStar.transform.rotation);
+		GameObject eff1 = Instantiate(bonusStarEffect, bonusStarIcon.transform.position , bonusStar.transform.rotation);
 		Destroy(eff1 , 2);
 		iTween.PunchScale(bonusStarIcon, iTween.Hash("x",1.3f,"y",1.3f,"delay",0.2f,"time",1f));
 		AudioSource.PlayClipAtPoint(starSoundFx1,GameObject.Find("Main Camera").transform.position);
-		GameObject eff3 = (GameObject)Instantiate(yellowStar, bonusScore.transform.position , bonusScore.transform.rotation);
+		GameObject eff3 = Instantiate(yellowStar, bonusScore.transform.position , bonusScore.transform.rotation);
 		iTween.MoveTo(eff3, iTween.Hash("position", scoreLabel.transform.position,"time", 1f ,"delay", 0 ,"easetype", iTween.EaseType.easeOutSine ,"looptype", iTween.LoopType.none));
 		Destroy(eff3 , 2);
 		yield return new WaitForSeconds(1f);
-		GameObject eff2 = (GameObject)Instantiate(scoreTotalEffect, scoreLabel.transform.position , scoreLabel.transform.rotation);
+		GameObject eff2 = Instantiate(scoreTotalEffect, scoreLabel.transform.position , scoreLabel.transform.rotation);
 		Destroy(eff2 , 2);
 		iTween.PunchScale(scoreLabel, iTween.Hash("x",1.3f,"y",1.3f,"delay",0.2f,"time",1f));
 		AudioSource.PlayClipAtPoint(starSoundFx2,GameObject.Find("Main Camera").transform.position);

@@ -126,7 +126,7 @@ public class MainMenu : MonoBehaviour
         plane_5 = GameObject.Find("Plane5").transform.position;
         trailPositions = new Vector3[10];
         // Keeps the screen on while the menu idles.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         if (ismainmenu)
         {
@@ -416,7 +416,7 @@ void hideOb()
             {
                 for (int i = 0; i < raycastCount; i++)
                 {
-                    ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[j]), Camera.main.WorldToScreenPoint(trailPositions[j + 1]), (float)(i * 1f / raycastCount * 1f)));
+                    ray = Camera.main.ScreenPointToRay(Vector3.Lerp(Camera.main.WorldToScreenPoint(trailPositions[j]), Camera.main.WorldToScreenPoint(trailPositions[j + 1]), i * 1f / raycastCount * 1f));
                     Debug.DrawLine(ray.origin, ray.direction * 10, Color.red, 1f);
 
                     if (Physics.Raycast(ray, out hit, 100, 1 << 10))

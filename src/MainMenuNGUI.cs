@@ -67,15 +67,15 @@ public class MainMenuNGUI : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject FinnerPrefab1 = (GameObject) Instantiate(eff1, eff1.transform.position, eff1.transform.rotation);
+		GameObject FinnerPrefab1 = Instantiate(eff1, eff1.transform.position, eff1.transform.rotation);
 	    Destroy(FinnerPrefab1,0.01f);
-		GameObject FinnerPrefab2 = (GameObject) Instantiate(eff2, eff2.transform.position, eff2.transform.rotation);
+		GameObject FinnerPrefab2 = Instantiate(eff2, eff2.transform.position, eff2.transform.rotation);
 	    Destroy(FinnerPrefab2,0.01f);
-		GameObject FinnerPrefab3 = (GameObject) Instantiate(eff3, eff3.transform.position, eff3.transform.rotation);
+		GameObject FinnerPrefab3 = Instantiate(eff3, eff3.transform.position, eff3.transform.rotation);
 	    Destroy(FinnerPrefab3,0.01f);
-		GameObject FinnerPrefab4 = (GameObject) Instantiate(eff4, eff4.transform.position, eff4.transform.rotation);
+		GameObject FinnerPrefab4 = Instantiate(eff4, eff4.transform.position, eff4.transform.rotation);
 	    Destroy(FinnerPrefab4,0.01f);	
-		GameObject FinnerPrefab5 = (GameObject) Instantiate(eff5, eff5.transform.position, eff5.transform.rotation);
+		GameObject FinnerPrefab5 = Instantiate(eff5, eff5.transform.position, eff5.transform.rotation);
 	    Destroy(FinnerPrefab5,0.01f);
 
 

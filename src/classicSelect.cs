@@ -265,7 +265,7 @@ public class classicSelect : MonoBehaviour
                           AudioSource.PlayClipAtPoint(equipUnlockBougth, transform.position);
                           totalStar.GetComponent<UILabel>().text = total_star.ToString();
                           ObscuredPrefs.SetInt("total_star",total_star);
-                          GameObject gem =(GameObject) Instantiate(effectGreenStar,watch_ads_btn.transform.position,watch_ads_btn.transform.rotation);
+                          GameObject gem = Instantiate(effectGreenStar,watch_ads_btn.transform.position,watch_ads_btn.transform.rotation);
                           iTween.MoveTo(gem,iTween.Hash("position",totalStar.transform.position,"time",1f,"delay",0,"easetype",iTween.EaseType.easeOutQuad,"looptype",iTween.LoopType.none));
                           Destroy(gem,2f);
 		          }
@@ -827,7 +827,7 @@ public class classicSelect : MonoBehaviour
                 total_star+=10;
                 totalStar.GetComponent<UILabel>().text = total_star.ToString();
                 ObscuredPrefs.SetInt("total_star",total_star);
-                GameObject gem =(GameObject) Instantiate(effectGreenStar,watch_ads_btn.transform.position,watch_ads_btn.transform.rotation);
+                GameObject gem = Instantiate(effectGreenStar,watch_ads_btn.transform.position,watch_ads_btn.transform.rotation);
                 iTween.MoveTo(gem,iTween.Hash("position",totalStar.transform.position,"time",1f,"delay",0,"easetype",iTween.EaseType.easeOutQuad,"looptype",iTween.LoopType.none));
                 Destroy(gem,2f);
 
@@ -842,10 +842,10 @@ public class classicSelect : MonoBehaviour
         IEnumerator effectSmall(int pos){
                 yield return new WaitForSeconds(1.2f);
                 if(pos==0){
-                        GameObject egtar =(GameObject) Instantiate(effect1,leftSprite.transform.position,leftSprite.transform.rotation);
+                        GameObject egtar = Instantiate(effect1,leftSprite.transform.position,leftSprite.transform.rotation);
                         Destroy(egtar,2f);
                 }else if(pos==1){
-                        GameObject egtar =(GameObject) Instantiate(effect1,rightSprite.transform.position,rightSprite.transform.rotation);
+                        GameObject egtar = Instantiate(effect1,rightSprite.transform.position,rightSprite.transform.rotation);
                         Destroy(egtar,2f);
                 }
 
@@ -864,7 +864,7 @@ public class classicSelect : MonoBehaviour
                         {
                               case 1:      
                                         total_star+=500;
-                                        GameObject gem1 =(GameObject) Instantiate(effectGreenStar,todayIcon[0].transform.position,todayIcon[0].transform.rotation);
+                                        GameObject gem1 = Instantiate(effectGreenStar,todayIcon[0].transform.position,todayIcon[0].transform.rotation);
                                         iTween.MoveTo(gem1,iTween.Hash("position",totalStar.transform.position,"time",1f,"delay",0,"easetype",iTween.EaseType.easeOutQuad,"looptype",iTween.LoopType.none));
                                         Destroy(gem1,2f);
                                        checkedIcon[0].SetActive(true);
@@ -874,7 +874,7 @@ public class classicSelect : MonoBehaviour
 
                               case 2:      
                                         total_star+=700;
-                                        GameObject gem2 =(GameObject) Instantiate(effectGreenStar,todayIcon[1].transform.position,todayIcon[1].transform.rotation);
+                                        GameObject gem2 = Instantiate(effectGreenStar,todayIcon[1].transform.position,todayIcon[1].transform.rotation);
                                         iTween.MoveTo(gem2,iTween.Hash("position",totalStar.transform.position,"time",1f,"delay",0,"easetype",iTween.EaseType.easeOutQuad,"looptype",iTween.LoopType.none));
                                         Destroy(gem2,2f);
                                        checkedIcon[1].SetActive(true);
@@ -884,7 +884,7 @@ public class classicSelect : MonoBehaviour
 
                               case 3:      
                                         total_star+=1000;
-                                        GameObject gem3 =(GameObject) Instantiate(effectGreenStar,todayIcon[2].transform.position,todayIcon[2].transform.rotation);
+                                        GameObject gem3 = Instantiate(effectGreenStar,todayIcon[2].transform.position,todayIcon[2].transform.rotation);
                                         iTween.MoveTo(gem3,iTween.Hash("position",totalStar.transform.position,"time",1f,"delay",0,"easetype",iTween.EaseType.easeOutQuad,"looptype",iTween.LoopType.none));
                                         Destroy(gem3,3f);
                                        checkedIcon[2].SetActive(true);
@@ -894,7 +894,7 @@ public class classicSelect : MonoBehaviour
 
                               case 4:      
                                         total_star+=1500;
-                                        GameObject gem4 =(GameObject) Instantiate(effectGreenStar,todayIcon[3].transform.position,todayIcon[3].transform.rotation);
+                                        GameObject gem4 = Instantiate(effectGreenStar,todayIcon[3].transform.position,todayIcon[3].transform.rotation);
                                         iTween.MoveTo(gem4,iTween.Hash("position",totalStar.transform.position,"time",1f,"delay",0,"easetype",iTween.EaseType.easeOutQuad,"looptype",iTween.LoopType.none));
                                         Destroy(gem4,3f);
                                        checkedIcon[3].SetActive(true);
@@ -904,7 +904,7 @@ public class classicSelect : MonoBehaviour
 
                               case 5:      
                                         total_star+=2000;
-                                        GameObject gem5 =(GameObject) Instantiate(effectGreenStar,todayIcon[4].transform.position,todayIcon[4].transform.rotation);
+                                        GameObject gem5 = Instantiate(effectGreenStar,todayIcon[4].transform.position,todayIcon[4].transform.rotation);
                                         iTween.MoveTo(gem5,iTween.Hash("position",totalStar.transform.position,"time",1f,"delay",0,"easetype",iTween.EaseType.easeOutQuad,"looptype",iTween.LoopType.none));
                                         Destroy(gem5,3f);
                                        checkedIcon[4].SetActive(true);
