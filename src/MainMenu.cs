@@ -306,7 +306,7 @@ void hideOb()
 
             // z = -6 puts the splash in front of the hit object.
             pos.z = -6;
-          var destroyPrefab =  Instantiate(splashPrefab[obj], pos, Quaternion.identity);
+            Instantiate(splashPrefab[obj], pos, Quaternion.identity);
 
 
             pos.z = 10;

@@ -184,8 +184,7 @@ public class MainMenuNGUI : MonoBehaviour {
 			
 		IEnumerator showRate(){
 			yield return new WaitForSeconds(0.5f);
-			int top_score_temp = ObscuredPrefs.GetInt ("top_score", 0);
-			if (hasInternet && top_score_temp>1 && ObscuredPrefs.GetInt("rated")!=1) {
+			if (hasInternet && ObscuredPrefs.GetInt ("top_score", 0)>1 && ObscuredPrefs.GetInt("rated")!=1) {
 						rateMenu.SetActive(true);
 						iTween.MoveFrom (rateMenu, iTween.Hash ("y", 2.5f, "time", 1.0f, "easetype", iTween.EaseType.easeOutBounce ));
 						GameObject.Find("Panel - Main").SetActive(false);

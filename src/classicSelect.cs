@@ -217,8 +217,7 @@ public class classicSelect : MonoBehaviour
                         // The date is saved when the popup opens, not when the reward is
                         // collected, so closing the game at this point loses that day's bonus.
                         ObscuredPrefs.SetInt("continueDay",continueDay);
-                        string dlstr = Convert.ToString(newDate);
-                        ObscuredPrefs.SetString("lastDayChecked",dlstr);
+                        ObscuredPrefs.SetString("lastDayChecked",Convert.ToString(newDate));
                 // Days before today show as checked, today is highlighted, and later days show as
                 // still to come; the arrays must hold at least five entries.
                 for (int i = 1; i < 6; i++)
