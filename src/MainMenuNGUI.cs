@@ -92,7 +92,7 @@ public class MainMenuNGUI : MonoBehaviour {
 		 plane_4 = GameObject.Find ("Plane4").transform.position;
 		 plane_5 = GameObject.Find ("Plane5").transform.position;
 		 
-			Screen.sleepTimeout= -1;
+			Screen.sleepTimeout= SleepTimeout.NeverSleep;
 			my_or_top=0;
 			 _rank=new string[7];
 	            _rank_top=new string[7];

@@ -663,8 +663,7 @@ public class classicSelect : MonoBehaviour
 
         private void setViewPowerUp(){
                 if(boughtDeflectCost==1){
-                        // The 80 shown here must match deflectBombCost.
-                        totalStarCost=80;
+                        totalStarCost=deflectBombCost;
                         iTween.PunchScale(costValue,iTween.Hash("x",1.3f,"y",1.3f,"time",1f));
                         powerUpIcon1.GetComponent<UISprite>().color=new Color(0.5f,0.5f,0.5f);
                 }else{
