@@ -114,11 +114,11 @@ public class GUIManager : MonoBehaviour {
 		if(storeAll.gameType == 1){
 			storeAll.timeCountDown = 90;
 			time_GUI.SetActive(true);
-			StartCoroutine(beGinCountDown());
+			StartCoroutine(beginCountDown());
 		}
 	}
 	
-	IEnumerator beGinCountDown(){
+	IEnumerator beginCountDown(){
 		while(storeAll.timeCountDown > 0){
 			yield return new WaitForSeconds(1f);
 			storeAll.timeCountDown--;

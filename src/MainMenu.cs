@@ -86,7 +86,7 @@ public class MainMenu : MonoBehaviour
     private bool fire_down;
     private bool fire_up;
     private bool started;
-    private float trial_alpha;
+    private float trail_alpha;
 
     public LineRenderer trail;
 
@@ -373,7 +373,7 @@ void hideOb()
         if (fire_down)
         {
 
-            trial_alpha = 1f;
+            trail_alpha = 1f;
             linePart = 0;
             start = screenInp;
             end = screenInp;
@@ -400,14 +400,14 @@ void hideOb()
                 linePart++;
             }
             end = screenInp;
-            trial_alpha = .75f;
+            trail_alpha = .75f;
 
         }
 
         // Slicing only counts while the trail is fresh. Alpha is 1 on press and 0.75 while the
         // button is held, then falls by one per second after release, so hits keep registering for
         // about 0.25 s after the button goes up.
-        if (trial_alpha > 0.5)
+        if (trail_alpha > 0.5)
         {
             // Casts along the screen-space segments between trail points j and j + 1 for j = 0..7,
             // with ten samples per segment at t = 0, 0.1 … 0.9. Only layer 10 is hit, within 100
@@ -431,7 +431,7 @@ void hideOb()
             }
         }
 
-        if (trial_alpha == 0f)
+        if (trail_alpha == 0f)
 
 
         {
@@ -553,13 +553,13 @@ void hideOb()
         fire_prev = fire;
         Control();
 
-        // The trail fades from yellow to red along its length, and both ends use trial_alpha.
-        Color nTCS = new Color(1f, 1f, 0f, trial_alpha);
-        Color nTCE = new Color(1f, 0f, 0f, trial_alpha);
+        // The trail fades from yellow to red along its length, and both ends use trail_alpha.
+        Color nTCS = new Color(1f, 1f, 0f, trail_alpha);
+        Color nTCE = new Color(1f, 0f, 0f, trail_alpha);
         trail.SetColors(nTCS, nTCE);
-        if (trial_alpha > 0)
+        if (trail_alpha > 0)
         {
-            trial_alpha -= Time.deltaTime;
+            trail_alpha -= Time.deltaTime;
         }
 
     }

@@ -475,7 +475,7 @@ public class MainMenuNGUI : MonoBehaviour {
 		void setScoreToView () {
 		
 			
-			#region mylisting
+			#region labels
 			UILabel rank_1=GameObject.Find("Rank1").GetComponent<UILabel>();
 			UILabel rank_2=GameObject.Find("Rank2").GetComponent<UILabel>();
 			UILabel rank_3=GameObject.Find("Rank3").GetComponent<UILabel>();
@@ -548,7 +548,7 @@ public class MainMenuNGUI : MonoBehaviour {
 			#endregion
 			
 			
-			#region adventure
+			#region toplisting
 			if(my_or_top==1){
 				GameObject.Find("SpriteBGTopRank").GetComponent<UISprite>().alpha=1f;
 				GameObject.Find("SpriteBGMyRank").GetComponent<UISprite>().alpha=0f;

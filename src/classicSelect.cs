@@ -767,13 +767,13 @@ public class classicSelect : MonoBehaviour
         /// <summary>
         /// Uses the same pricing as dojos, so blade 2 costs 1000 and blade 5 costs 4000.
         /// </summary>
-        private void checkAndBuyBlade(int BlLtype){
-                int BLtypeCost = (BlLtype-1)*1000;
+        private void checkAndBuyBlade(int BLtype){
+                int BLtypeCost = (BLtype-1)*1000;
                 if(total_star<BLtypeCost){
                          StartCoroutine(onBtnStarClick());
                 }else{
                         total_star-=BLtypeCost;
-                        switch (BlLtype)
+                        switch (BLtype)
                         {
                               case 2:      
                                        blade2=1;
@@ -840,11 +840,11 @@ public class classicSelect : MonoBehaviour
         IEnumerator effectSmall(int pos){
                 yield return new WaitForSeconds(1.2f);
                 if(pos==0){
-                        GameObject egtar = Instantiate(effect1,leftSprite.transform.position,leftSprite.transform.rotation);
-                        Destroy(egtar,2f);
+                        GameObject eff = Instantiate(effect1,leftSprite.transform.position,leftSprite.transform.rotation);
+                        Destroy(eff,2f);
                 }else if(pos==1){
-                        GameObject egtar = Instantiate(effect1,rightSprite.transform.position,rightSprite.transform.rotation);
-                        Destroy(egtar,2f);
+                        GameObject eff = Instantiate(effect1,rightSprite.transform.position,rightSprite.transform.rotation);
+                        Destroy(eff,2f);
                 }
 
                 AudioSource.PlayClipAtPoint(equipUnlockBougth, transform.position);
